@@ -1,8 +1,6 @@
 using System;
 using ELNOVO.Global;
 using ELNOVO.util;
-using ELNOVO.objects;
-using ELNOVO.resource;
 
 using UnityEngine;
 using DG.Tweening;

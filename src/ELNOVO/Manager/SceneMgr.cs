@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ELNOVO.Global;
 using UnityEngine.SceneManagement;
-using ELNOVO.resource;
 using DG.Tweening;
 
 
@@ -22,6 +21,8 @@ namespace ELNOVO.Manager
 		void Awake ()
 		{
 			Inst = this;
+			// The managers' root outlives the logo scene, so loads and the back key work in the game scene.
+			DontDestroyOnLoad(gameObject);
 			Init ();
 		}
         /// <summary>

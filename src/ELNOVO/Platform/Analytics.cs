@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using VoxelBusters.AssetStoreProductUtility.Demo;
 using ELNOVO.Manager;
 using ELNOVO.Game;
 using ELNOVO.Global;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.Utility;
-using VoxelBusters.AssetStoreProductUtility.Demo;
 
 namespace ELNOVO.Platform
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Demo;
 using ELNOVO.Manager;
 using ELNOVO.Game;
 using ELNOVO.Global;

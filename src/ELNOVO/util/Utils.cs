@@ -90,8 +90,8 @@ namespace ELNOVO.util{
 				return Path.Combine(path, filename);
 			}
 			else{
-				// On every other platform this returns the folder only and ignores filename.
-				return Application.persistentDataPath;
+				// On every other platform the file sits in persistentDataPath.
+				return Path.Combine(Application.persistentDataPath, filename);
 			}
 		}
 		
@@ -142,91 +142,91 @@ namespace ELNOVO.util{
 			// 23 + "M" = "1.23M".
 			if (num >= returnN(63))
 			{
-				strNum = (num / returnN(63)) + "." + (num % returnN(63) / returnN(61)) +"V";
+				strNum = (num / returnN(63)) + "." + (num % returnN(63) / returnN(61)).ToString().PadLeft(2, '0') +"V";
 			}
 			else if (num >= returnN(60))
 			{
-				strNum = (num / returnN(60)) + "." + (num % returnN(60) / returnN(58)) +"N";
+				strNum = (num / returnN(60)) + "." + (num % returnN(60) / returnN(58)).ToString().PadLeft(2, '0') +"N";
 			}
 			else if (num >= returnN(57))
 			{
-				strNum = (num / returnN(57)) + "." + (num % returnN(57) / returnN(55)) +"O";
+				strNum = (num / returnN(57)) + "." + (num % returnN(57) / returnN(55)).ToString().PadLeft(2, '0') +"O";
 			}
 			else if (num >= returnN(54))
 			{
-				strNum = (num / returnN(54)) + "." + (num % returnN(54) / returnN(52)) +"S2";
+				strNum = (num / returnN(54)) + "." + (num % returnN(54) / returnN(52)).ToString().PadLeft(2, '0') +"S2";
 			}
 			else if (num >= returnN(51))
 			{
-				strNum = (num / returnN(51)) + "." + (num % returnN(51) / returnN(49)) +"s2";
+				strNum = (num / returnN(51)) + "." + (num % returnN(51) / returnN(49)).ToString().PadLeft(2, '0') +"s2";
 			}
 			else if (num >= returnN(48))
 			{
-				strNum = (num / returnN(48)) + "." + (num % returnN(48) / returnN(46)) +"Q2";
+				strNum = (num / returnN(48)) + "." + (num % returnN(48) / returnN(46)).ToString().PadLeft(2, '0') +"Q2";
 			}
 			else if (num >= returnN(45))
 			{
-				strNum = (num / returnN(45)) + "." + (num % returnN(45) / returnN(43)) +"q2";
+				strNum = (num / returnN(45)) + "." + (num % returnN(45) / returnN(43)).ToString().PadLeft(2, '0') +"q2";
 			}
 			else if (num >= returnN(42))
 			{
-				strNum = (num / returnN(42)) + "." + (num % returnN(42) / returnN(40)) +"T";
+				strNum = (num / returnN(42)) + "." + (num % returnN(42) / returnN(40)).ToString().PadLeft(2, '0') +"T";
 			}
 			else if (num >= returnN(39))
 			{
-				strNum = (num / returnN(39)) + "." + (num % returnN(39) / returnN(37)) +"D";
+				strNum = (num / returnN(39)) + "." + (num % returnN(39) / returnN(37)).ToString().PadLeft(2, '0') +"D";
 			}
 			else if (num >= returnN(36))
 			{
-				strNum = (num / returnN(36)) + "." + (num % returnN(36) / returnN(34)) +"U";
+				strNum = (num / returnN(36)) + "." + (num % returnN(36) / returnN(34)).ToString().PadLeft(2, '0') +"U";
 			}
 			else if (num >= returnN(33))
 			{
-				strNum = (num / returnN(33)) + "." + (num % returnN(33) / returnN(31)) +"d";
+				strNum = (num / returnN(33)) + "." + (num % returnN(33) / returnN(31)).ToString().PadLeft(2, '0') +"d";
 			}
 			else if (num >= returnN(30))
 			{
 				// The "N" suffix is also used for 10^60, so the two ranges show the same letter.
-				strNum = (num / returnN(30)) + "." + (num % returnN(30) / returnN(28)) +"N";
+				strNum = (num / returnN(30)) + "." + (num % returnN(30) / returnN(28)).ToString().PadLeft(2, '0') +"N";
 			}
 			else if (num >= returnN(27))
 			{
-				strNum = (num / returnN(27)) + "." + (num % returnN(27) / returnN(25)) +"o";
+				strNum = (num / returnN(27)) + "." + (num % returnN(27) / returnN(25)).ToString().PadLeft(2, '0') +"o";
 			}
 			else if (num >= returnN(24))
 			{
-				strNum = (num / returnN(24)) + "." + (num % returnN(24) / returnN(22)) +"S";
+				strNum = (num / returnN(24)) + "." + (num % returnN(24) / returnN(22)).ToString().PadLeft(2, '0') +"S";
 			}
 			else if (num >= returnN(21))
 			{
-				strNum = (num / returnN(21)) + "." + (num % returnN(21) / returnN(19)) +"s";
+				strNum = (num / returnN(21)) + "." + (num % returnN(21) / returnN(19)).ToString().PadLeft(2, '0') +"s";
 			}
 			else if (num >= returnN(18))
 			{
-				strNum = (num / returnN(18)) + "." + (num % returnN(18) / returnN(16)) +"Q";
+				strNum = (num / returnN(18)) + "." + (num % returnN(18) / returnN(16)).ToString().PadLeft(2, '0') +"Q";
 			}
 			else if (num >= returnN(15))
 			{
-				strNum = (num / returnN(15)) + "." + (num % returnN(15) / returnN(13)) +"q";
+				strNum = (num / returnN(15)) + "." + (num % returnN(15) / returnN(13)).ToString().PadLeft(2, '0') +"q";
 			}
 			else if (num >= returnN(12))
 			{
 				// The "T" suffix is also used for 10^42.
-				strNum = (num / returnN(12)) + "." + (num % returnN(12) / returnN(10)) +"T";
+				strNum = (num / returnN(12)) + "." + (num % returnN(12) / returnN(10)).ToString().PadLeft(2, '0') +"T";
 			}
 			else if (num >= returnN(9))
 			{
-				strNum = (num / returnN(9)) + "." + (num % returnN(9) / returnN(7)) +"B";
+				strNum = (num / returnN(9)) + "." + (num % returnN(9) / returnN(7)).ToString().PadLeft(2, '0') +"B";
 			}
 			else if (num >= returnN(6))
 			{
-				strNum = (num / returnN(6)) + "." + (num % returnN(6) / returnN(4)) +"M";
+				strNum = (num / returnN(6)) + "." + (num % returnN(6) / returnN(4)).ToString().PadLeft(2, '0') +"M";
 			}
 			else if (num >= returnN(3))
 			{
 				// Below a million the fraction is (num % 1000) / 10, two digits: 1,250 gives
 				// "1.25k".
-				strNum = (num / returnN(3)) + "." + (num % returnN(3) / 10) +"k";
+				strNum = (num / returnN(3)) + "." + (num % returnN(3) / 10).ToString().PadLeft(2, '0') +"k";
 			}
 			else
 			{
@@ -265,28 +265,28 @@ namespace ELNOVO.util{
 			// the whole part stays under 19 here.
 			if (num >= 1000000000000000000)
 			{
-				// The fraction shows no leading zero: 1,050,000 gives "1.5M" instead of "1.05M".
-				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (int)(num % 1000000000000000000 / 10000000000000000) +"Q";
+				// The fraction keeps its two digits: 1,050,000 gives "1.05M".
+				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"Q";
 			}
 			else if (num >= 1000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (int)(num % 1000000000000000 / 10000000000000) +"q";
+				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"q";
 			}
 			else if (num >= 1000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (int)(num % 1000000000000 / 10000000000) +"T";
+				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"T";
 			}
 			else if (num >= 1000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (int)(num % 1000000000 / 10000000) +"B";
+				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (num % 1000000000 / 10000000).ToString("00") +"B";
 			}
 			else if (num >= 1000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000)) +"."+ (int)(num % 1000000 / 10000) +"M";
+				strNum = formatNumber2((int)(num / 1000000)) +"."+ (num % 1000000 / 10000).ToString("00") +"M";
 			}
 			else if (num >= 1000)
 			{
-				strNum = formatNumber2((int)(num / 1000)) +"."+ (int)( num % 1000 / 10) +"k";
+				strNum = formatNumber2((int)(num / 1000)) +"."+ (num % 1000 / 10).ToString("00") +"k";
 			}
 			else
 			{
@@ -302,27 +302,27 @@ namespace ELNOVO.util{
 			string strNum;
 			if (num >= 1000000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (int)(num % 1000000000000000000 / 10000000000000000) +"D";
+				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"D";
 			}
 			else if (num >= 1000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (int)(num % 1000000000000000 / 10000000000000) +"N";
+				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"N";
 			}
 			else if (num >= 1000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (int)(num % 1000000000000 / 10000000000) +"O";
+				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"O";
 			}
 			else if (num >= 1000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (int)(num % 1000000000 / 10000000) +"S";
+				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (num % 1000000000 / 10000000).ToString("00") +"S";
 			}
 			else if (num >= 1000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000)) +"."+ (int)(num % 1000000 / 10000) +"s";
+				strNum = formatNumber2((int)(num / 1000000)) +"."+ (num % 1000000 / 10000).ToString("00") +"s";
 			}
 			else if (num >= 1000)
 			{
-				strNum = formatNumber2((int)(num / 1000)) +"."+ (int)( num % 1000 / 10) +"Q";
+				strNum = formatNumber2((int)(num / 1000)) +"."+ (num % 1000 / 10).ToString("00") +"Q";
 			}
 			else
 			{

@@ -339,9 +339,8 @@ namespace SP.Game
 				
 				// 회전 각도 누적
 				fSpin += fSpeed;
-				// Only one lap is removed per frame, so a speed over 360 per frame would
-				// under-count spins.
-				if(fSpin >= 360){
+				// Every full lap of the frame is counted, also at a speed over 360 per frame.
+				while(fSpin >= 360){
 					fSpin -= 360;
 					
 					// 스핀 횟수 증가 및 전광판 반영

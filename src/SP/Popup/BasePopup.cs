@@ -3,7 +3,6 @@ using ELNOVO.Manager;
 using ELNOVO.Global;
 using ELNOVO.Game;
 using DG.Tweening;
-using BO.Language;
 
 namespace SP.Popup
 {

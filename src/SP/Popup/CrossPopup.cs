@@ -1,4 +1,3 @@
-using BO.Language;
 using ELNOVO.Manager;
 using ELNOVO.Global;
 using ELNOVO.Game;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;

@@ -1,9 +1,7 @@
 using UnityEngine;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;
-using BO.Data;
 using SP.Game;
 using SP.UI;
 using UnityEngine.UI;
@@ -200,10 +198,6 @@ namespace SP.Popup
         public void TouchShareScore(GameObject _go)
         {
             Debug.Log("TouchShareScore : " + _go.name);
-
-            // Ignored while any popup reports shown, so this acts only when bPopupShow is false.
-            if (GLOBAL.bPopupShow)
-                return;
 
             // The share target is chosen by the button object's name; renaming Btn_Fb or Btn_Tw in
             // the scene sends it to the generic share.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;

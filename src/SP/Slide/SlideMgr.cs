@@ -55,7 +55,7 @@ namespace SP.Slide
                     return;
                 }
                 // The level bar is shown only while the LEVEL slide is open.
-                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.LEVEL)
+                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.SLIDE_LEVEL)
                 {
                     gSpinUI.SetActive(false);
                 }
@@ -64,7 +64,7 @@ namespace SP.Slide
                 Slide[(int)curIdx].SetActive(false);
 
                 curIdx = slideIdx;
-                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.LEVEL)
+                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.SLIDE_LEVEL)
                 {
                     gSpinUI.SetActive(true);
                     SetSpinUI();
@@ -80,7 +80,7 @@ namespace SP.Slide
             else
             {
                 curIdx = slideIdx;
-                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.LEVEL)
+                if (curIdx == ELNOVO.Global.DEFINE.SLIDE.SLIDE_LEVEL)
                 {
                     gSpinUI.SetActive(true);
                     SetSpinUI();
@@ -150,7 +150,7 @@ namespace SP.Slide
         //----------------------------------------
         public void HideSlide(bool callback = false)
         {
-            if (curIdx == ELNOVO.Global.DEFINE.SLIDE.LEVEL)
+            if (curIdx == ELNOVO.Global.DEFINE.SLIDE.SLIDE_LEVEL)
             {
                 gSpinUI.SetActive(false);
             }
