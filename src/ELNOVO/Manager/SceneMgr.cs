@@ -75,6 +75,7 @@ namespace ELNOVO.Manager
             GLOBAL.PreviousSceneIdx = GLOBAL.CurrentSceneIdx;
             GLOBAL.CurrentSceneIdx = state;
             GLOBAL.bPopupShow = false;
+            GLOBAL.bSlideShow = false;
 
 
             // This clears any pause left at timeScale 0 by the scene being left.
