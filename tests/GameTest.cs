@@ -47,9 +47,11 @@ public abstract class GameTest : IDisposable
 
     protected string Log { get { return log.ToString(); } }
 
+    /// <summary>The text on screen by its name, or by "Parent/Name".</summary>
     protected string Text(string name)
     {
-        return Engine.Components(typeof(UnityEngine.UI.Text)).Cast<UnityEngine.UI.Text>().First(t => t.name == name).text;
+        return Engine.Components(typeof(UnityEngine.UI.Text)).Cast<UnityEngine.UI.Text>()
+            .First(t => t.name == name || t.transform.parent.gameObject.name + "/" + t.name == name).text;
     }
 
     protected string Saved(string key)
