@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using ELNOVO.Global;
 using Xunit;
@@ -33,6 +34,8 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the program afresh, as a new process would, with the save folder as it is.</summary>
     protected void Start()
     {
+        foreach (var f in typeof(GLOBAL).GetFields(BindingFlags.Public | BindingFlags.Static))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         typeof(GLOBAL).TypeInitializer.Invoke(null, null);
         log.GetStringBuilder().Clear();
         Player.Start();
