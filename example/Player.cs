@@ -54,16 +54,19 @@ public static class Player
     {
         var type = typeof(PopupMgr).Assembly.GetTypes().FirstOrDefault(t => t.Name == typeName);
         var target = type == null ? null : Engine.Components(type).FirstOrDefault();
-        var method = type == null ? null : type.GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
+        int given = arg == null ? 0 : 1;
+        var method = type == null ? null : type.GetMethods().FirstOrDefault(m => m.Name == methodName
+            && m.GetParameters().Count(p => !p.IsOptional) <= given && given <= m.GetParameters().Length);
         if (target == null || method == null)
         {
             Console.WriteLine("no active " + typeName + " with a public " + methodName + (arg == null ? "()" : "(arg)"));
             return;
         }
-        object value = null;
+        var args = method.GetParameters().Select(p => p.DefaultValue).ToArray();
         if (arg != null)
         {
             var p = method.GetParameters()[0].ParameterType;
+            object value;
             int index;
             if (p == typeof(GameObject)) value = GameObject.Find(arg);
             else if (typeof(Component).IsAssignableFrom(p))
@@ -71,8 +74,9 @@ public static class Player
             else if (p.IsEnum) value = Enum.Parse(p, arg);
             else value = Convert.ChangeType(arg, p, CultureInfo.InvariantCulture);
             if (value == null) { Console.WriteLine("no active " + p.Name + " " + arg); return; }
+            args[0] = value;
         }
-        try { method.Invoke(target, value == null ? null : new[] { value }); }
+        try { method.Invoke(target, args); }
         catch (TargetInvocationException e) { Engine.Report(e); }
     }
 
