@@ -27,12 +27,12 @@ public class RoundTests : GameTest
     {
         Save("iSpeedLevel=100");
         Start();
-        Do("swipe 600 0.1", "tap UiController TouchEndSpin", "wait 1");
+        Do("swipe 600 0.1", "wait 5", "tap UiController TouchEndSpin", "wait 1");
         Assert.Equal(DEFINE.POPUP.POPUP_RESULT, PopupMgr.Inst.curIdx);
         var game = Engine.Components(typeof(GameController))[0];
         float leftOver = (float)typeof(GameController).GetField("fSpin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
         Assert.InRange(leftOver, 0f, 359.999f);
-        Assert.True(GLOBAL.iScore > 30 * 400 / 360);
+        Assert.True(GLOBAL.iScore > 330 * 400 / 360);
     }
 
     [Fact]
