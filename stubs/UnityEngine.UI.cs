@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's UI and media pieces (UnityEngine.UI Text, Image, ScrollRect;
 // Animator, ParticleSystem, Camera, Texture2D, Font, AudioSource, AudioClip). There is no renderer
-// and no sound device: they hold their values, and playing a sound or an animation prints its name.
+// and no sound device: they hold their values, and playing a sound prints its clip's name.
 using System;
 
 namespace UnityEngine
@@ -33,15 +33,13 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string current;
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime) { current = stateName; }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer, float normalizedTime) { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play(bool withChildren = true) { isPlaying = true; }
+        public void Play(bool withChildren = true) { }
     }
 
     public class Camera : Behaviour

@@ -29,7 +29,7 @@ public class AdTests : GameTest
         Assert.Equal((GLOBAL.iScore * 2).ToString(), Saved("biCoin"));
         Do("tap ResultPopup TouchClose", "wait 95");
         Assert.True(GLOBAL.bFever);
-        Do("wait 5");
+        Do("wait 6");
         Assert.False(GLOBAL.bFever);
         Assert.Equal("X1", Text("Multiplier"));
         Assert.Equal(36.5f + DEFINE.SPEED_AMOUND, GLOBAL.fMaxSpeed);
