@@ -1,5 +1,6 @@
 // The start: dotnet run --project example. Plays the game on the console (see README.md).
 using System;
+using UnityEngine;
 
 public static class Program
 {
@@ -13,5 +14,6 @@ public static class Program
             if (!Player.Do(line))
                 break;
         }
+        Engine.Unload();
     }
 }

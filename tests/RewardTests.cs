@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using ELNOVO.Global;
 using SP.Popup;
@@ -12,15 +14,20 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void IdleIncomeIsPaidForTheMinutesAway()
+    public void IdleIncomeIsPaidForTheMinutesAwayFromTheGame()
     {
-        SaveIdleIncome(120);
+        Save("biCoin=41");
+        Start();
+        Do("tap UiController TouchUnearnedincome", "tap TimeSlide TouchLevelUp", "tap SlideMgr HideSlide", "back", "tap ExitPopup TouchExit");
+        Assert.InRange(DateTime.Now - DateTime.Parse(Saved("tRewardTime")), TimeSpan.Zero, TimeSpan.FromMinutes(1));
+        var left = DateTime.Now.AddMinutes(-120).ToString("o");
+        File.WriteAllLines(SaveFile, File.ReadAllLines(SaveFile).Select(l => l.StartsWith("tRewardTime=") ? "tRewardTime=" + left : l));
         Start();
         Assert.Equal(DEFINE.POPUP.POPUP_LOGIN, PopupMgr.Inst.curIdx);
-        Assert.Equal("600", Text("Popup_Login(Clone)/Coin"));
+        Assert.Equal("12", Text("Popup_Login(Clone)/Coin"));
         Do("tap LoginPopup TouchClose", "wait 1");
-        Assert.Equal("600", Saved("biCoin"));
-        Assert.Equal("600", Text("HUD/Coin"));
+        Assert.Equal("12", Saved("biCoin"));
+        Assert.Equal("12", Text("HUD/Coin"));
     }
 
     [Fact]
