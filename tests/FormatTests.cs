@@ -46,4 +46,12 @@ public class FormatTests : GameTest
         Assert.Equal("05", Utils.getSec(3725));
         Assert.Equal("Spin..", Utils.formatName("Spinner", 4));
     }
+
+    [Fact]
+    public void RandomRangeGivesNewValuesWithinOneMillisecond()
+    {
+        var drawn = new System.Collections.Generic.HashSet<int>();
+        for (int i = 0; i < 50; i++) drawn.Add(Utils.RandomRange(1, 1000000));
+        Assert.True(drawn.Count > 10);
+    }
 }

@@ -52,4 +52,17 @@ public class LevelTests : GameTest
         Assert.Equal((100000 - 3 * 41).ToString(), Saved("biCoin"));
         Assert.Equal("99.87k", Text("Coin"));
     }
+
+    [Fact]
+    public void TheLastUpgradeShowsTheMaxViewInPlaceOfTheButton()
+    {
+        Save("biCoin=10000000000000000000000000000", "iSpeedLevel=250", "iSwipeLevel=200", "iTimeLevel=300");
+        Start();
+        foreach (var tab in new[] { "TouchSpeed SpeedSlide", "TouchCnt SwipeSlide", "TouchUnearnedincome TimeSlide" })
+        {
+            Do("tap UiController " + tab.Split(' ')[0], "tap " + tab.Split(' ')[1] + " TouchLevelUp");
+            Assert.NotNull(GameObject.Find("Max"));
+            Assert.Null(GameObject.Find("Btn_LevelUp"));
+        }
+    }
 }

@@ -21,6 +21,7 @@ public class PlatformTests : GameTest
         Do("tap AchievementManager loadAchievementStatus");
         Assert.Equal(0, SaveData.Inst.like);
         Do("tap GameCenterManager showAchievement");
+        Assert.Contains("[Achievements] ", Log);
         Assert.Equal(1, SaveData.Inst.like);
         Assert.Equal(3, SaveData.Inst.ad);
         Assert.Equal("1", Saved("I_LIKE_IT"));

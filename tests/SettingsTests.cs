@@ -77,5 +77,7 @@ public class SettingsTests : GameTest
         Start();
         Assert.Contains(logged, Log);
         Assert.Equal(font, ELNOVO.Manager.LocalizationMgr.Inst.GetFont().name);
+        SmartLocalization.LanguageManager.Instance.ChangeLanguage("ru");
+        Assert.Equal("CyrillicFont", ELNOVO.Manager.LocalizationMgr.Inst.GetFont().name);
     }
 }

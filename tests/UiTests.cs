@@ -28,18 +28,21 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void PopupsWaitTheirTurnAndOnlyTheFirstWaitingOneShows()
+    public void PopupsWaitTheirTurnInOrder()
     {
         Start();
         Assert.Equal(DEFINE.POPUP.POPUP_DAILY, PopupMgr.Inst.curIdx);
         Assert.Equal(Vector3.one.x, GameObject.Find("Popup_DailyBonus(Clone)").transform.localScale.x, 3);
         PopupMgr.Inst.ShowPopup(DEFINE.POPUP.POPUP_EXIT);
         PopupMgr.Inst.AddWaitPopup(DEFINE.POPUP.POPUP_CROSS);
+        PopupMgr.Inst.AddWaitPopup(DEFINE.POPUP.POPUP_DAILY);
         Assert.Equal(DEFINE.POPUP.POPUP_DAILY, PopupMgr.Inst.curIdx);
         Do("tap DailyPopup TouchGetCoin");
         Assert.Equal(DEFINE.POPUP.POPUP_EXIT, PopupMgr.Inst.curIdx);
         Assert.Null(GameObject.Find("Popup_DailyBonus(Clone)"));
         Do("tap ExitPopup TouchClose");
+        Assert.Equal(DEFINE.POPUP.POPUP_CROSS, PopupMgr.Inst.curIdx);
+        Do("tap CrossPopup TouchClose");
         Assert.False(GLOBAL.bPopupShow);
         Assert.Null(GameObject.Find("PopupMgr").GetComponentInChildren<BasePopup>());
     }

@@ -58,8 +58,7 @@ public class LocalizationMgr : MonoBehaviour
             Debug.LogError(
                 "No languages are created!, Open the Smart Localization plugin at Window->Smart Localization and create your language!");
         }
-        // GetFont returns the font captured here. OnLanguageChanged refreshes keys only, not the
-        // font.
+        // GetFont returns the font captured here; OnLanguageChanged refreshes it with the keys.
         SetFont();
         // The handler is subscribed before the sLocale switches below, so those switches refresh
         // the keys.
@@ -113,6 +112,7 @@ public class LocalizationMgr : MonoBehaviour
     {
         Debug.Log("OnLanguageChanged");
         currentLanguageKeys = languageManager.GetAllKeys();
+        SetFont();
     }
     #endregion
 

@@ -76,10 +76,10 @@ namespace ELNOVO.Platform {
 		private void authProcessed (bool _success, string _error) {
 			Debug.Log("authProcessed");
 			if(_success) {
-				// The callback is not cleared here; loadAchievements clears its own, so the other
-				// callbacks stay set for later sign-in results.
+				// The callback runs once and is cleared, so later sign-in results do not run it again.
 				if (_authSuccessCallback != null)
 					_authSuccessCallback();
+				_authSuccessCallback	= null;
 				Analytics.Inst.onSocialAuth(_success);
 				Debug.Log("authProcessed success");
 			}
@@ -185,6 +185,7 @@ namespace ELNOVO.Platform {
 						Debug.Log(string.Format("Request to report score to leaderboard with GID= {0} failed.", _leaderboardName));
 						Debug.Log(string.Format("Error= {0}.", _error.ToString()));
 					}
+					onReportScoreCompleted(_success);
 				});
 			}
 			else
@@ -271,7 +272,9 @@ namespace ELNOVO.Platform {
 				showAchievementActually();
 			else
 			{
+				// After sign-in the achievement list loads and then the screen asked for is shown.
 				_authSuccessCallback	= loadAchievements;
+				_authSuccessCallback	+= showAchievementByCallback;
 				tryAuthenticate();
 			}
 		}

@@ -15,14 +15,10 @@ namespace ELNOVO.util{
 		
 		// int형 난수
 		public static int RandomRange(int _min, int _max){
-			// Equal bounds return at once, so no reseed and no draw happen; the result for _min ==
-			// _max is always _min.
+			// Equal bounds return at once with no draw; the result for _min == _max is always _min.
 			if(_min == _max){
 				return _min;
 			}
-			// Reseeding from the current millisecond (0..999) means calls within the same
-			// millisecond give the same value.
-			UnityEngine.Random.seed = DateTime.Now.Millisecond;
 			// Unity's int Range excludes the upper bound, so the +1 makes _max reachable:
 			// RandomRange(1, 3) yields 1, 2 or 3.
 			return UnityEngine.Random.Range (_min, _max + 1);	
@@ -32,7 +28,6 @@ namespace ELNOVO.util{
 			if(_min == _max){
 				return _min;
 			}
-			UnityEngine.Random.seed = DateTime.Now.Millisecond;
 			// The float Range here is used without +1; Unity treats the float upper bound as
 			// inclusive.
 			return UnityEngine.Random.Range (_min, _max);	

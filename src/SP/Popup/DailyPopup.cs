@@ -43,7 +43,7 @@ namespace SP.Popup
             string sFileName = "Spinner/Spinner_Sp_" + Utils.formatNumber4(GLOBAL.iRewardAllDay / 7);
             Debug.Log("sFileName:" + sFileName);
             gSpinner = Utils.LoadPrefab(gSpinnerContainer, sFileName, new Vector3(0, 0, 0));
-            gSpinner.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            gSpinner.transform.localRotation = Quaternion.identity;
 
             // Days 0 to 5 pay coins and hide the spinner button; day 6 hides the coin button and
             // offers the spinner instead.

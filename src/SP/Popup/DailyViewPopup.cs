@@ -42,7 +42,7 @@ namespace SP.Popup
             string sFileName = "Spinner/Spinner_Sp_" + Utils.formatNumber4(iWeekDaily / 7);
             Debug.Log("sFileName:" + sFileName);
             gSpinner = Utils.LoadPrefab(gSpinnerContainer, sFileName, new Vector3(0, 0, 0));
-            gSpinner.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            gSpinner.transform.localRotation = Quaternion.identity;
         }
 
         public override void OnHidePopup(bool callback)

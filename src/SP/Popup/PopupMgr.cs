@@ -142,8 +142,8 @@ namespace SP.Popup
 
         public void AddWaitPopup(ELNOVO.Global.DEFINE.POPUP popupIdx)
         {
-            // A popup already waiting is not queued twice.
-            if (m_RevPopupList.Contains(popupIdx))
+            // A popup already waiting or on screen is not queued twice.
+            if (m_RevPopupList.Contains(popupIdx) || m_ActivePopup.Contains(popupIdx))
             {
                 return;
             }
@@ -185,11 +185,11 @@ namespace SP.Popup
                 Debug.Log("ShowWaitPopup");
                 m_bisWaiting = true;
 
-                // Only the first queued popup is shown; Clear then discards any others that were
-                // waiting.
+                // Only the first queued popup is shown; it leaves the queue and the others wait
+                // their turn.
                 ELNOVO.Global.DEFINE.POPUP i = m_RevPopupList[0];
                 ShowPopup(i, true);
-                m_RevPopupList.Clear();
+                m_RevPopupList.Remove(i);
             }
         }
 

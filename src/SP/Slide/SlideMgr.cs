@@ -121,6 +121,9 @@ namespace SP.Slide
         /// </summary>
         void ShowSideObj(int iType)
         {
+            // A slide-in or slide-out still running is stopped, as the two share the step counter.
+            StopCoroutine("ShowSideAni");
+            StopCoroutine("HideSideAni");
             if (iType == 0)
             {
                 fMoveX = 12;
@@ -143,7 +146,7 @@ namespace SP.Slide
             if (iMoveCnt < 10)
             {
                 // Each step starts the next coroutine by name until 10 steps are done; a new
-                // ShowSideObj resets the counter, but a run already in progress keeps going.
+                // ShowSideObj or HideSideObj stops a run in progress.
                 StartCoroutine("ShowSideAni");
             }
         }
@@ -182,7 +185,9 @@ namespace SP.Slide
         void HideSideObj()
         {
             // Mirrors ShowSideObj: 10 steps of 12 units to the left, back to where the slide-in
-            // started.
+            // started; a slide-in still running is stopped and its end taken as the start.
+            StopCoroutine("ShowSideAni");
+            rtSide.anchoredPosition = ELNOVO.Global.DEFINE.SIDE_ENDPOS;
             fMoveX = 12;
             iMoveCnt = 0;
             StartCoroutine("HideSideAni");

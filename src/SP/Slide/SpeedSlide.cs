@@ -48,6 +48,7 @@ namespace SP.Slide
             if (ELNOVO.Global.GLOBAL.bSpeedMax)
             {
                 gMax.SetActive(true);
+                gLevelBtn.SetActive(false);
 
                 // Displayed speed is (36.5 + level*SPEED_AMOUND)*10, cut to an int; with an amount
                 // of 0.5, level 3 shows (36.5+1.5)*10 = 380.

@@ -47,6 +47,7 @@ namespace SP.Slide
             if (ELNOVO.Global.GLOBAL.bSwipeMax)
             {
                 gMax.SetActive(true);
+                gLevelBtn.SetActive(false);
 
                 tNum[4].text = ELNOVO.Global.GLOBAL.iSwipeLevel.ToString();
             }

@@ -48,6 +48,7 @@ namespace SP.Slide
             if (ELNOVO.Global.GLOBAL.bTimeMax)
             {
                 gMax.SetActive(true);
+                gLevelBtn.SetActive(false);
                 // Shown income is biTimeCoin times 3.
                 tNum[5].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biTimeCoin * (T_BigInteger)3);
 

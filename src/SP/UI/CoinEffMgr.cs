@@ -109,9 +109,9 @@ namespace SP.UI
                     gSpinEff2[iEffIdx2].SetActive(true);
                 }
 
-                // Side effect comes on from tier 3 (speed 80 and up). Only the version matching
-                // the current fever state is toggled, so the fever state changing while the side
-                // effect is on can leave the other version still on.
+                // Side effect comes on from tier 3 (speed 80 and up), in the version matching the
+                // current fever state; below it both versions go off, as the fever state may have
+                // changed while one was on.
                 if(iEffIdx2 >= 3)
                 {
                     if (ELNOVO.Global.GLOBAL.bFever)
@@ -130,19 +130,13 @@ namespace SP.UI
                     }
                 }else
                 {
-                    if (ELNOVO.Global.GLOBAL.bFever)
+                    if (gEffSide_F.activeSelf)
                     {
-                        if (gEffSide_F.activeSelf)
-                        {
-                            gEffSide_F.SetActive(false);
-                        }
+                        gEffSide_F.SetActive(false);
                     }
-                    else
+                    if (gEffSide.activeSelf)
                     {
-                        if (gEffSide.activeSelf)
-                        {
-                            gEffSide.SetActive(false);
-                        }
+                        gEffSide.SetActive(false);
                     }
                 }
 
