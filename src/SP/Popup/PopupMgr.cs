@@ -185,11 +185,10 @@ namespace SP.Popup
                 Debug.Log("ShowWaitPopup");
                 m_bisWaiting = true;
 
-                // Only the first queued popup is shown; it leaves the queue and the others wait
-                // their turn.
+                // Only the first queued popup is shown; ShowPopup takes it off the queue and the
+                // others wait their turn.
                 ELNOVO.Global.DEFINE.POPUP i = m_RevPopupList[0];
                 ShowPopup(i, true);
-                m_RevPopupList.Remove(i);
             }
         }
 
