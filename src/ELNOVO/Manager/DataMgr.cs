@@ -137,9 +137,7 @@ namespace ELNOVO.Manager
                     if(GLOBAL.iTimeLevel > 80){
                         GLOBAL.iTimeLevel = 80;
                     }
-                    T_BigInteger a = new T_BigInteger(GLOBAL.iTimeLevel - 1);
-
-                    GLOBAL.biTimeCoin = Utils.pow(a,8) + new T_BigInteger(40 * (GLOBAL.iTimeLevel - 1) / 20);
+                    GLOBAL.biTimeCoin = Utils.pow(new T_BigInteger(GLOBAL.iTimeLevel - 1),8) + new T_BigInteger(40 * (GLOBAL.iTimeLevel - 1) / 20);
                 }
 
                 GLOBAL.iBestScore = ES2.Exists("iBestScore") ? ES2.Load<int>("iBestScore") : 0;
@@ -164,7 +162,7 @@ namespace ELNOVO.Manager
                 
                 if (GLOBAL.biCoin < 0)
                 {
-                    GLOBAL.biCoin = Utils.returnN(17);
+                    GLOBAL.biCoin = Utils.pow10(17);
                 }
 
                 for (int i = 0; i < DEFINE.MAX_SPINNER; ++i)
@@ -378,10 +376,9 @@ namespace ELNOVO.Manager
                 // diff is negative, the reward is not positive and the stamp is kept.
                 long diff = (long)((System.DateTime.Now - GLOBAL.tRewardTime).TotalMinutes);
 
-                T_BigInteger bn = new T_BigInteger(diff);
                 // Reward is minutes × biTimeCoin / 20. For example, 120 minutes at 100 gives 12000
                 // / 20 = 600.
-                GLOBAL.biRewardCoin = bn * GLOBAL.biTimeCoin / 20; // 30분에 3시간코인, 3시간 -> 30분 -> 0.16666(6) -> / 6 -> * 1/6 -> * 2 / 12 -> / 20
+                GLOBAL.biRewardCoin = new T_BigInteger(diff) * GLOBAL.biTimeCoin / 20; // 30분에 3시간코인, 3시간 -> 30분 -> 0.16666(6) -> / 6 -> * 1/6 -> * 2 / 12 -> / 20
                 if (GLOBAL.biRewardCoin > 0)
                 {
                     GLOBAL.bShowRewardPopup = true;

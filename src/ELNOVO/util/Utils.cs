@@ -135,93 +135,93 @@ namespace ELNOVO.util{
 			// The checks must run from the largest power down, since the first threshold passed
 			// picks the suffix; the decimal part keeps two digits, e.g. 1,234,567 gives 1 + "." +
 			// 23 + "M" = "1.23M".
-			if (num >= returnN(63))
+			if (num >= pow10(63))
 			{
-				strNum = (num / returnN(63)) + "." + (num % returnN(63) / returnN(61)).ToString().PadLeft(2, '0') +"V";
+				strNum = (num / pow10(63)) + "." + (num % pow10(63) / pow10(61)).ToString().PadLeft(2, '0') +"V";
 			}
-			else if (num >= returnN(60))
+			else if (num >= pow10(60))
 			{
-				strNum = (num / returnN(60)) + "." + (num % returnN(60) / returnN(58)).ToString().PadLeft(2, '0') +"N";
+				strNum = (num / pow10(60)) + "." + (num % pow10(60) / pow10(58)).ToString().PadLeft(2, '0') +"N";
 			}
-			else if (num >= returnN(57))
+			else if (num >= pow10(57))
 			{
-				strNum = (num / returnN(57)) + "." + (num % returnN(57) / returnN(55)).ToString().PadLeft(2, '0') +"O";
+				strNum = (num / pow10(57)) + "." + (num % pow10(57) / pow10(55)).ToString().PadLeft(2, '0') +"O";
 			}
-			else if (num >= returnN(54))
+			else if (num >= pow10(54))
 			{
-				strNum = (num / returnN(54)) + "." + (num % returnN(54) / returnN(52)).ToString().PadLeft(2, '0') +"S2";
+				strNum = (num / pow10(54)) + "." + (num % pow10(54) / pow10(52)).ToString().PadLeft(2, '0') +"S2";
 			}
-			else if (num >= returnN(51))
+			else if (num >= pow10(51))
 			{
-				strNum = (num / returnN(51)) + "." + (num % returnN(51) / returnN(49)).ToString().PadLeft(2, '0') +"s2";
+				strNum = (num / pow10(51)) + "." + (num % pow10(51) / pow10(49)).ToString().PadLeft(2, '0') +"s2";
 			}
-			else if (num >= returnN(48))
+			else if (num >= pow10(48))
 			{
-				strNum = (num / returnN(48)) + "." + (num % returnN(48) / returnN(46)).ToString().PadLeft(2, '0') +"Q2";
+				strNum = (num / pow10(48)) + "." + (num % pow10(48) / pow10(46)).ToString().PadLeft(2, '0') +"Q2";
 			}
-			else if (num >= returnN(45))
+			else if (num >= pow10(45))
 			{
-				strNum = (num / returnN(45)) + "." + (num % returnN(45) / returnN(43)).ToString().PadLeft(2, '0') +"q2";
+				strNum = (num / pow10(45)) + "." + (num % pow10(45) / pow10(43)).ToString().PadLeft(2, '0') +"q2";
 			}
-			else if (num >= returnN(42))
+			else if (num >= pow10(42))
 			{
-				strNum = (num / returnN(42)) + "." + (num % returnN(42) / returnN(40)).ToString().PadLeft(2, '0') +"T";
+				strNum = (num / pow10(42)) + "." + (num % pow10(42) / pow10(40)).ToString().PadLeft(2, '0') +"T";
 			}
-			else if (num >= returnN(39))
+			else if (num >= pow10(39))
 			{
-				strNum = (num / returnN(39)) + "." + (num % returnN(39) / returnN(37)).ToString().PadLeft(2, '0') +"D";
+				strNum = (num / pow10(39)) + "." + (num % pow10(39) / pow10(37)).ToString().PadLeft(2, '0') +"D";
 			}
-			else if (num >= returnN(36))
+			else if (num >= pow10(36))
 			{
-				strNum = (num / returnN(36)) + "." + (num % returnN(36) / returnN(34)).ToString().PadLeft(2, '0') +"U";
+				strNum = (num / pow10(36)) + "." + (num % pow10(36) / pow10(34)).ToString().PadLeft(2, '0') +"U";
 			}
-			else if (num >= returnN(33))
+			else if (num >= pow10(33))
 			{
-				strNum = (num / returnN(33)) + "." + (num % returnN(33) / returnN(31)).ToString().PadLeft(2, '0') +"d";
+				strNum = (num / pow10(33)) + "." + (num % pow10(33) / pow10(31)).ToString().PadLeft(2, '0') +"d";
 			}
-			else if (num >= returnN(30))
+			else if (num >= pow10(30))
 			{
 				// The "N" suffix is also used for 10^60, so the two ranges show the same letter.
-				strNum = (num / returnN(30)) + "." + (num % returnN(30) / returnN(28)).ToString().PadLeft(2, '0') +"N";
+				strNum = (num / pow10(30)) + "." + (num % pow10(30) / pow10(28)).ToString().PadLeft(2, '0') +"N";
 			}
-			else if (num >= returnN(27))
+			else if (num >= pow10(27))
 			{
-				strNum = (num / returnN(27)) + "." + (num % returnN(27) / returnN(25)).ToString().PadLeft(2, '0') +"o";
+				strNum = (num / pow10(27)) + "." + (num % pow10(27) / pow10(25)).ToString().PadLeft(2, '0') +"o";
 			}
-			else if (num >= returnN(24))
+			else if (num >= pow10(24))
 			{
-				strNum = (num / returnN(24)) + "." + (num % returnN(24) / returnN(22)).ToString().PadLeft(2, '0') +"S";
+				strNum = (num / pow10(24)) + "." + (num % pow10(24) / pow10(22)).ToString().PadLeft(2, '0') +"S";
 			}
-			else if (num >= returnN(21))
+			else if (num >= pow10(21))
 			{
-				strNum = (num / returnN(21)) + "." + (num % returnN(21) / returnN(19)).ToString().PadLeft(2, '0') +"s";
+				strNum = (num / pow10(21)) + "." + (num % pow10(21) / pow10(19)).ToString().PadLeft(2, '0') +"s";
 			}
-			else if (num >= returnN(18))
+			else if (num >= pow10(18))
 			{
-				strNum = (num / returnN(18)) + "." + (num % returnN(18) / returnN(16)).ToString().PadLeft(2, '0') +"Q";
+				strNum = (num / pow10(18)) + "." + (num % pow10(18) / pow10(16)).ToString().PadLeft(2, '0') +"Q";
 			}
-			else if (num >= returnN(15))
+			else if (num >= pow10(15))
 			{
-				strNum = (num / returnN(15)) + "." + (num % returnN(15) / returnN(13)).ToString().PadLeft(2, '0') +"q";
+				strNum = (num / pow10(15)) + "." + (num % pow10(15) / pow10(13)).ToString().PadLeft(2, '0') +"q";
 			}
-			else if (num >= returnN(12))
+			else if (num >= pow10(12))
 			{
 				// The "T" suffix is also used for 10^42.
-				strNum = (num / returnN(12)) + "." + (num % returnN(12) / returnN(10)).ToString().PadLeft(2, '0') +"T";
+				strNum = (num / pow10(12)) + "." + (num % pow10(12) / pow10(10)).ToString().PadLeft(2, '0') +"T";
 			}
-			else if (num >= returnN(9))
+			else if (num >= pow10(9))
 			{
-				strNum = (num / returnN(9)) + "." + (num % returnN(9) / returnN(7)).ToString().PadLeft(2, '0') +"B";
+				strNum = (num / pow10(9)) + "." + (num % pow10(9) / pow10(7)).ToString().PadLeft(2, '0') +"B";
 			}
-			else if (num >= returnN(6))
+			else if (num >= pow10(6))
 			{
-				strNum = (num / returnN(6)) + "." + (num % returnN(6) / returnN(4)).ToString().PadLeft(2, '0') +"M";
+				strNum = (num / pow10(6)) + "." + (num % pow10(6) / pow10(4)).ToString().PadLeft(2, '0') +"M";
 			}
-			else if (num >= returnN(3))
+			else if (num >= pow10(3))
 			{
 				// Below a million the fraction is (num % 1000) / 10, two digits: 1,250 gives
 				// "1.25k".
-				strNum = (num / returnN(3)) + "." + (num % returnN(3) / 10).ToString().PadLeft(2, '0') +"k";
+				strNum = (num / pow10(3)) + "." + (num % pow10(3) / 10).ToString().PadLeft(2, '0') +"k";
 			}
 			else
 			{
@@ -232,7 +232,7 @@ namespace ELNOVO.util{
 			return strNum;
 		}
 		// 문자열 변환 처리 시 숫자에 곱할 숫자
-		public static T_BigInteger returnN(int n){
+		public static T_BigInteger pow10(int n){
 			T_BigInteger returnNum = new T_BigInteger(10);
 			// Builds 10^n by repeated multiplication; any n of 1 or less returns 10, not 1.
 			for(int i = 0; i < (n - 1); i++){
@@ -256,32 +256,30 @@ namespace ELNOVO.util{
 		public static string formatNumber3(ulong num)
 		{
 			string strNum;
-			// The cast to int after division is safe because ulong tops out near 1.8 x 10^19, so
-			// the whole part stays under 19 here.
 			if (num >= 1000000000000000000)
 			{
 				// The fraction keeps its two digits: 1,050,000 gives "1.05M".
-				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"Q";
+				strNum = formatNumber2(num / 1000000000000000000) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"Q";
 			}
 			else if (num >= 1000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"q";
+				strNum = formatNumber2(num / 1000000000000000) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"q";
 			}
 			else if (num >= 1000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"T";
+				strNum = formatNumber2(num / 1000000000000) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"T";
 			}
 			else if (num >= 1000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (num % 1000000000 / 10000000).ToString("00") +"B";
+				strNum = formatNumber2(num / 1000000000) +"."+ (num % 1000000000 / 10000000).ToString("00") +"B";
 			}
 			else if (num >= 1000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000)) +"."+ (num % 1000000 / 10000).ToString("00") +"M";
+				strNum = formatNumber2(num / 1000000) +"."+ (num % 1000000 / 10000).ToString("00") +"M";
 			}
 			else if (num >= 1000)
 			{
-				strNum = formatNumber2((int)(num / 1000)) +"."+ (num % 1000 / 10).ToString("00") +"k";
+				strNum = formatNumber2(num / 1000) +"."+ (num % 1000 / 10).ToString("00") +"k";
 			}
 			else
 			{
@@ -297,27 +295,27 @@ namespace ELNOVO.util{
 			string strNum;
 			if (num >= 1000000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000000)) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"D";
+				strNum = formatNumber2(num / 1000000000000000000) +"."+ (num % 1000000000000000000 / 10000000000000000).ToString("00") +"D";
 			}
 			else if (num >= 1000000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000000)) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"N";
+				strNum = formatNumber2(num / 1000000000000000) +"."+ (num % 1000000000000000 / 10000000000000).ToString("00") +"N";
 			}
 			else if (num >= 1000000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000000)) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"O";
+				strNum = formatNumber2(num / 1000000000000) +"."+ (num % 1000000000000 / 10000000000).ToString("00") +"O";
 			}
 			else if (num >= 1000000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000000)) +"."+ (num % 1000000000 / 10000000).ToString("00") +"S";
+				strNum = formatNumber2(num / 1000000000) +"."+ (num % 1000000000 / 10000000).ToString("00") +"S";
 			}
 			else if (num >= 1000000)
 			{
-				strNum = formatNumber2((int)(num / 1000000)) +"."+ (num % 1000000 / 10000).ToString("00") +"s";
+				strNum = formatNumber2(num / 1000000) +"."+ (num % 1000000 / 10000).ToString("00") +"s";
 			}
 			else if (num >= 1000)
 			{
-				strNum = formatNumber2((int)(num / 1000)) +"."+ (num % 1000 / 10).ToString("00") +"Q";
+				strNum = formatNumber2(num / 1000) +"."+ (num % 1000 / 10).ToString("00") +"Q";
 			}
 			else
 			{
@@ -409,21 +407,17 @@ namespace ELNOVO.util{
 		
 		// 해당 프리팹 로드
 		public static GameObject LoadPrefab(string objName){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
-			return returnObj;
+			return (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
 		}
 		
 		public static GameObject LoadPrefab(string objName, Vector3 v){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
+			GameObject returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
 			returnObj.transform.position = v;
 			return returnObj;
 		}
 		
 		public static GameObject LoadPrefab(string parentName, string objName, Vector3 v){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
+			GameObject returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
 			// GameObject.Find only finds active objects; the parent is set before the scale so the
 			// scale is applied in the parent's space.
 			returnObj.transform.SetParent(GameObject.Find(parentName).transform);
@@ -435,8 +429,7 @@ namespace ELNOVO.util{
 		}
 		
 		public static GameObject LoadPrefab(GameObject parent, string objName, Vector3 v){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
+			GameObject returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject)));
 			returnObj.transform.SetParent(parent.transform);
 			returnObj.transform.localScale = new Vector3(1, 1, 1);
 			returnObj.transform.localPosition = v;
@@ -445,8 +438,7 @@ namespace ELNOVO.util{
 		
 		// 해당 팝업 프리팹 로드
 		public static GameObject LoadPopupPrefab(GameObject parent, string objName){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/Popup/" + objName, typeof(GameObject)));
+			GameObject returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/Popup/" + objName, typeof(GameObject)));
 			returnObj.transform.SetParent(parent.transform);
 			// Popups start at the minimum scale and a fixed start position so they can be animated
 			// open afterward.
@@ -457,8 +449,7 @@ namespace ELNOVO.util{
 		
 		// 해당 슬라이드 프리팹 로드
 		public static GameObject LoadSlidePrefab(GameObject parent, string objName){
-			GameObject returnObj = null;
-			returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/Slide/" + objName, typeof(GameObject)));
+			GameObject returnObj = (GameObject) Instantiate(Resources.Load("Prefabs/Slide/" + objName, typeof(GameObject)));
 			returnObj.transform.SetParent(parent.transform);
 			returnObj.transform.localScale = new Vector3(DEFINE.POPUP_SCALE_MIN, DEFINE.POPUP_SCALE_MIN, DEFINE.POPUP_SCALE_MIN);
 			returnObj.transform.localPosition = DEFINE.STARTPOS;
