@@ -86,7 +86,7 @@ namespace ELNOVO.Global
         /// Only this cost is given an explicit zero; the other T_BigInteger fields start at their
         /// type's default.
         /// </summary>
-        public static T_BigInteger biCoinToLevel_Swipe = (T_BigInteger)0;
+        public static T_BigInteger biCoinToLevel_Swipe = 0;
         public static bool bSwipeMax;
 
         public static bool bReadyToTimeUP;

@@ -169,7 +169,7 @@ namespace SP.Slide
             float fMove;
             if (ELNOVO.Global.GLOBAL.bSpecialSpinner)
             {
-                fMove = (float)(ELNOVO.Global.GLOBAL.iSelectSpecialSpinnerIdx + 1) / (float)(ELNOVO.Global.DEFINE.MAX_SPECIAL_SPINNER);
+                fMove = (float)(ELNOVO.Global.GLOBAL.iSelectSpecialSpinnerIdx + 1) / ELNOVO.Global.DEFINE.MAX_SPECIAL_SPINNER;
                 scroll2.horizontalNormalizedPosition = fMove;
             }
             else
@@ -186,7 +186,7 @@ namespace SP.Slide
                 }
                 else
                 {
-                    fMove = (float)(ELNOVO.Global.GLOBAL.iSelectSpinnerIdx + 1) / (float)(ELNOVO.Global.DEFINE.MAX_SPINNER);
+                    fMove = (float)(ELNOVO.Global.GLOBAL.iSelectSpinnerIdx + 1) / ELNOVO.Global.DEFINE.MAX_SPINNER;
                 }
 
 

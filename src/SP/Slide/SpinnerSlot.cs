@@ -33,12 +33,12 @@ namespace SP.Slide
             if (bSpecial)
             {
                 bShow = ELNOVO.Global.GLOBAL.bUnlockSpecialSpinner[iIdx];
-                bSelect = (ELNOVO.Global.GLOBAL.iSelectSpecialSpinnerIdx == iIdx) ? true : false;
+                bSelect = ELNOVO.Global.GLOBAL.iSelectSpecialSpinnerIdx == iIdx;
             }
             else
             {
                 bShow = ELNOVO.Global.GLOBAL.bUnlockSpinner[iIdx];
-                bSelect = (ELNOVO.Global.GLOBAL.iSelectSpinnerIdx == iIdx) ? true : false;
+                bSelect = ELNOVO.Global.GLOBAL.iSelectSpinnerIdx == iIdx;
             }
             gSelect.SetActive(bSelect);
             gLocked.SetActive(!bShow);

@@ -50,21 +50,20 @@ namespace SP.Slide
                 gMax.SetActive(true);
                 gLevelBtn.SetActive(false);
                 // Shown income is biTimeCoin times 3.
-                tNum[5].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biTimeCoin * (T_BigInteger)3);
+                tNum[5].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biTimeCoin * 3);
 
             }
             else
             {
                 gLevelBtn.SetActive(true);
-                T_BigInteger biLevel = new T_BigInteger((long)ELNOVO.Global.GLOBAL.iTimeLevel);
-                tNum[0].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biTimeCoin * (T_BigInteger)3);
+                tNum[0].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biTimeCoin * 3);
 
                 // Next-level income computed as (level^8 + 40*level)/20 with the current level;
                 // level 2 gives (256+80)/20 = 16, shown as 48. 40*level is int arithmetic before
                 // conversion.
-                T_BigInteger biCoin = (ELNOVO.util.Utils.pow(biLevel, 8) + (T_BigInteger)(40 * ELNOVO.Global.GLOBAL.iTimeLevel)) / (T_BigInteger)20;
+                T_BigInteger biCoin = (ELNOVO.util.Utils.pow(new T_BigInteger(ELNOVO.Global.GLOBAL.iTimeLevel), 8) + (40 * ELNOVO.Global.GLOBAL.iTimeLevel)) / 20;
 
-                tNum[1].text = ELNOVO.util.Utils.formatNumberBI(biCoin * (T_BigInteger)3);
+                tNum[1].text = ELNOVO.util.Utils.formatNumberBI(biCoin * 3);
                 if (ELNOVO.Global.GLOBAL.bReadyToTimeUP)
                 {
                     tNum[2].text = ELNOVO.util.Utils.formatNumberBI(ELNOVO.Global.GLOBAL.biCoinToLevel_Time);
