@@ -164,8 +164,7 @@ namespace ELNOVO.Platform {
 
 		public void reportTimeScore (string _leaderboardName, int _timeAsMiliseconds) {
 			// Time is reported as a whole number of milliseconds on the same path as scores.
-			long _score	= (long)_timeAsMiliseconds;
-			reportScore (_leaderboardName, _score);
+			reportScore (_leaderboardName, (long)_timeAsMiliseconds);
 		}
 
 		public void reportScore (string _leaderboardName, long _score) {

@@ -61,10 +61,10 @@ namespace ELNOVO.Platform {
 			// render before capture.
 			yield return new WaitForSeconds(0.1f);
 			makePostImage();
-			ShareSC();
+			ShareScreenShot();
 		}
 
-		private void ShareSC()
+		private void ShareScreenShot()
 		{
 			// The image must already be captured into _tex before this runs.
 			if (iType == 0)
@@ -130,7 +130,7 @@ namespace ELNOVO.Platform {
 				// Falls back to the native share sheet when the service is unavailable.
 				iType			= 2;
 			}
-			makePostImage1();
+			makePostImageDelayed();
 		}
 		
 		public void shareToTwitter () {
@@ -142,12 +142,12 @@ namespace ELNOVO.Platform {
 			{
 				iType			= 2;
 			}
-			makePostImage1();
+			makePostImageDelayed();
 		}
 		
 		public void shareGeneric () {
 			iType			= 2;
-			makePostImage1();
+			makePostImageDelayed();
 		}
 		
 		
@@ -158,7 +158,7 @@ namespace ELNOVO.Platform {
 			Debug.Log (_result);			
 		}
 
-		void makePostImage1()
+		void makePostImageDelayed()
 		{
 			StartCoroutine(delay());
 		}
@@ -167,14 +167,13 @@ namespace ELNOVO.Platform {
 		{
 			float widthRatio			= Screen.width/ referenceWidth;
 			float heightRatio			= Screen.height/ referenceHeight;
-			// Height drives vertical size, while width uses the smaller ratio so the area fits
-			// narrow screens. At 1080x1920 both ratios are 1.5, giving a 900 by 900 area.
-			float ratio					= heightRatio;
 			
 			// The center sits at 42% of screen height.
 			Vector2 imageCaptureCenter			= new Vector2 (Screen.width/2f, Screen.height*0.42f);
+			// Height drives vertical size, while width uses the smaller ratio so the area fits
+			// narrow screens. At 1080x1920 both ratios are 1.5, giving a 900 by 900 area.
 			Vector2 captureExtent				= new Vector2 (_baseCaptureExtent.x * Mathf.Min (widthRatio, heightRatio),
-			                                       _baseCaptureExtent.y * ratio);
+			                                       _baseCaptureExtent.y * heightRatio);
 			
 			Rect captureRect					= new Rect (imageCaptureCenter.x-captureExtent.x,
 			                                        imageCaptureCenter.y-captureExtent.y,
@@ -191,8 +190,8 @@ namespace ELNOVO.Platform {
 			}
 			// The best spinner index splits into groups of five for the prefab path, e.g. index 7
 			// gives group 1 and item 2.
-			string tmp		= "Spinner/Spinner" + Utils.formatNumber4(GLOBAL.iBestSpinnerIdx/5) + "_" + Utils.formatNumber4(GLOBAL.iBestSpinnerIdx%5);
-			gSpinner		= Utils.LoadPrefab(gSpinnerContainer, tmp, new Vector3 (0f, 0f, 0f));
+			string sPath	= "Spinner/Spinner" + Utils.formatNumber4(GLOBAL.iBestSpinnerIdx/5) + "_" + Utils.formatNumber4(GLOBAL.iBestSpinnerIdx%5);
+			gSpinner		= Utils.LoadPrefab(gSpinnerContainer, sPath, new Vector3 (0f, 0f, 0f));
 			
 			GLOBAL.ScreenShot			= ScreenCapture.Inst.GetPartialScreenshot(CaptureMethod.RenderToTex_Synch, 
 			                                                     	captureRect,

@@ -50,10 +50,9 @@ namespace SP.Popup
             if (GLOBAL.iRewardDay < 6)
             {
                 gBtn[1].SetActive(false);
-                var bi = new T_BigInteger(GLOBAL.iLevel);
                 // Coins grow with the square of the level, e.g. level 3 with multiplier 2 gives
                 // 9*50*2 = 900, plus twelve times biTimeCoin.
-                GLOBAL.biDailyCoin = Utils.pow(bi, 2) * 50 * GLOBAL.iMultiplier + GLOBAL.biTimeCoin * 12;
+                GLOBAL.biDailyCoin = Utils.pow(new T_BigInteger(GLOBAL.iLevel), 2) * 50 * GLOBAL.iMultiplier + GLOBAL.biTimeCoin * 12;
                 tCoin.text = Utils.formatNumberBI(GLOBAL.biDailyCoin);
             }
             else

@@ -33,7 +33,7 @@ namespace SP.Popup
 
         public static PopupMgr Inst;
 
-        List<ELNOVO.Global.DEFINE.POPUP> m_RevPopupList = new List<ELNOVO.Global.DEFINE.POPUP>();
+        List<ELNOVO.Global.DEFINE.POPUP> m_WaitPopupList = new List<ELNOVO.Global.DEFINE.POPUP>();
         List<ELNOVO.Global.DEFINE.POPUP> m_ActivePopup = new List<ELNOVO.Global.DEFINE.POPUP>();
 
 
@@ -78,9 +78,9 @@ namespace SP.Popup
            
                     // Drops a queued copy of the popup now being shown so it does not appear
                     // twice.
-                    if (m_RevPopupList.Contains(popupIdx))
+                    if (m_WaitPopupList.Contains(popupIdx))
                     {
-                        m_RevPopupList.Remove(popupIdx);
+                        m_WaitPopupList.Remove(popupIdx);
                     }
 
             }
@@ -143,7 +143,7 @@ namespace SP.Popup
         public void AddWaitPopup(ELNOVO.Global.DEFINE.POPUP popupIdx)
         {
             // A popup already waiting or on screen is not queued twice.
-            if (m_RevPopupList.Contains(popupIdx) || m_ActivePopup.Contains(popupIdx))
+            if (m_WaitPopupList.Contains(popupIdx) || m_ActivePopup.Contains(popupIdx))
             {
                 return;
             }
@@ -158,7 +158,7 @@ namespace SP.Popup
                 m_bisWaiting = false;
             }
 
-            m_RevPopupList.Add(popupIdx);
+            m_WaitPopupList.Add(popupIdx);
 
         }
 
@@ -174,12 +174,12 @@ namespace SP.Popup
             }
 
             // Puts the popup at the front so it is the next one shown.
-            m_RevPopupList.Insert(0, popupIdx);
+            m_WaitPopupList.Insert(0, popupIdx);
         }
 
         public void ShowWaitPopup()
         {
-            if (m_RevPopupList.Count > 0 &&  !ELNOVO.Global.GLOBAL.bPopupShow)
+            if (m_WaitPopupList.Count > 0 &&  !ELNOVO.Global.GLOBAL.bPopupShow)
 
             {
                 Debug.Log("ShowWaitPopup");
@@ -187,8 +187,7 @@ namespace SP.Popup
 
                 // Only the first queued popup is shown; ShowPopup takes it off the queue and the
                 // others wait their turn.
-                ELNOVO.Global.DEFINE.POPUP i = m_RevPopupList[0];
-                ShowPopup(i, true);
+                ShowPopup(m_WaitPopupList[0], true);
             }
         }
 
