@@ -38,12 +38,12 @@ namespace SP.Slide
         {
             GLOBAL.bSlideAni = true;
             GLOBAL.bSlideShow = true;
-            // Type 0 animates in from STARTPOS to a local Y of 450; any other type jumps straight
-            // to SLIDE_ENDPOS.
+            // Type 0 animates in from STARTPOS to the local Y of SLIDE_ENDPOS; any other type jumps
+            // straight to SLIDE_ENDPOS.
             if (iType == 0)
             {
                 gameObject.transform.localPosition = DEFINE.STARTPOS;
-                gameObject.transform.DOLocalMoveY(450, DEFINE.SLIDE_IN_TIME).OnComplete(EndShowSlide);
+                gameObject.transform.DOLocalMoveY(DEFINE.SLIDE_ENDPOS.y, DEFINE.SLIDE_IN_TIME).OnComplete(EndShowSlide);
             }
             else
             {
@@ -68,7 +68,7 @@ namespace SP.Slide
         {
             // Touches stay blocked until the slide-out tween completes and EndHideSlide runs.
             GLOBAL.bTouch = false;
-            gameObject.transform.DOLocalMoveY(50, DEFINE.SLIDE_OUT_TIME).OnComplete(EndHideSlide);
+            gameObject.transform.DOLocalMoveY(DEFINE.SLIDE_STARTPOS.y, DEFINE.SLIDE_OUT_TIME).OnComplete(EndHideSlide);
         }
 
         public virtual void OnHideSlideNow(bool callback)

@@ -103,7 +103,7 @@ namespace SP.Slide
             {
                 gUpAniContainer.transform.localPosition = ELNOVO.Global.DEFINE.STARTPOS;
                 // Leaves the other easing settings at DOTween's defaults.
-                gUpAniContainer.transform.DOLocalMoveY(380, ELNOVO.Global.DEFINE.SLIDE_IN_TIME);
+                gUpAniContainer.transform.DOLocalMoveY(ELNOVO.Global.DEFINE.SLIDE_ANI_ENDPOS.y, ELNOVO.Global.DEFINE.SLIDE_IN_TIME);
             }
             else
             {
