@@ -6,7 +6,7 @@ using UnityEngine;
 namespace SP.Game
 {
     /// <summary>
-    /// Level, upgrade costs and reward claims for the player; all state lives in BO.Global.GLOBAL,
+    /// Level, upgrade costs and reward claims for the player; all state lives in ELNOVO.Global.GLOBAL,
     /// and each change is saved at once through DataMgr.
     /// </summary>
     public class LevelMgr : MonoBehaviour
