@@ -145,7 +145,7 @@ public class AdsMgr : MonoBehaviour {
 	public void VideoReadyCheck()
 	{
         // True if either network can show a video now.
-        if (VideoReadyCheck_V() || VideoReadyCheck_U())
+        if (VideoReadyCheckVungle() || VideoReadyCheckUnityAds())
         {
             GLOBAL.bAdReady = true;
 
@@ -160,13 +160,13 @@ public class AdsMgr : MonoBehaviour {
     }
 
 
-    bool VideoReadyCheck_V()
+    bool VideoReadyCheckVungle()
     {
         return Vungle.isAdvertAvailable();
     }
 
 
-    bool VideoReadyCheck_U()
+    bool VideoReadyCheckUnityAds()
     {
         return Advertisement.IsReady("rewardedVideo");
     }

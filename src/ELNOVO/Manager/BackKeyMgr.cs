@@ -20,10 +20,9 @@ namespace ELNOVO.Manager
             {
                 if (GLOBAL.bPopupShow)
                 {
-                    DEFINE.POPUP idx = PopupMgr.Inst.curIdx;
                     // Only the exit popup reacts to back; with any other popup open the key is
                     // ignored.
-                    switch (idx)
+                    switch (PopupMgr.Inst.curIdx)
                     {
                         case DEFINE.POPUP.POPUP_EXIT:
                             {
